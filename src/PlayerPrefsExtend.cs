@@ -1,0 +1,82 @@
+using System.Reflection;
+using UnityEngine;
+/// <summary>
+/// Stores each public field of an object as its own PlayerPrefs key named "name.field".
+/// </summary>
+public class PlayerPrefsExtend
+{
+    /// <summary>
+    /// 保存一个对象
+    /// </summary>
+    public static void Save(string name,object o)
+    {
+       // A null object throws here before anything is saved.
+       var type=o.GetType();
+        FieldInfo[] fieldInfo = type.GetFields();
+        for (int i = 0; i < fieldInfo.Length; i++)
+        {
+            var fieldname = name + "." + fieldInfo[i].Name;
+            // Matches on the CLR type name, so only String, Int32, Int64 and Single ever hit;
+            // other types are skipped silently.
+            switch (fieldInfo[i].FieldType.Name)
+            {
+
+                case "String":
+                    // A null string field throws NullReferenceException on ToString.
+                    PlayerPrefs.SetString(fieldname,fieldInfo[i].GetValue(o).ToString());
+                    break;
+                case "Int32":
+                case "Int64":
+                case "Int":
+                case "uInt":
+                    // A boxed long cannot be unboxed to int, so an Int64 field throws
+                    // InvalidCastException here.
+                    PlayerPrefs.SetInt(fieldname, (int)fieldInfo[i].GetValue(o));
+                    break;
+                case "Single":
+                case "Float":
+                    PlayerPrefs.SetFloat(fieldname, (float)fieldInfo[i].GetValue(o));
+                    break;
+                default:
+                   
+                    break;
+            }
+        }
+    }
+    /// <summary>
+    /// 获得保存对象
+    /// </summary>
+    public static T GetValue<T>(string name) where T:new()
+    {
+        
+       var t= new T();
+        var type = t.GetType();
+        FieldInfo[] fieldInfo = type.GetFields();
+        for (int i = 0; i < fieldInfo.Length; i++)
+        {
+            var fieldname = name + "." + fieldInfo[i].Name;
+            switch (fieldInfo[i].FieldType.Name)
+            {
+
+                case "String":
+                    fieldInfo[i].SetValue(t,PlayerPrefs.GetString(fieldname));
+                    break;
+                case "Int32":
+                case "Int64":
+                case "Int":
+                case "uInt":
+                    // GetInt returns an int, so SetValue on an Int64 field throws
+                    // ArgumentException.
+                    fieldInfo[i].SetValue(t, PlayerPrefs.GetInt(fieldname));
+                    break;
+                case "Single":
+                case "Float":
+                    fieldInfo[i].SetValue(t, PlayerPrefs.GetFloat(fieldname));
+                    break;
+                default:
+                    break;
+            }
+        }
+        return t;
+    }
+}
