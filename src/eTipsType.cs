@@ -1,0 +1,7 @@
+public enum eTipsType
+{
+	None,
+	Log,
+	Warning,
+	Error
+}
