@@ -29,9 +29,7 @@ public class PlayerPrefsExtend
                 case "Int64":
                 case "Int":
                 case "uInt":
-                    // A boxed long cannot be unboxed to int, so an Int64 field throws
-                    // InvalidCastException here.
-                    PlayerPrefs.SetInt(fieldname, (int)fieldInfo[i].GetValue(o));
+                    PlayerPrefs.SetInt(fieldname, System.Convert.ToInt32(fieldInfo[i].GetValue(o)));
                     break;
                 case "Single":
                 case "Float":
@@ -65,9 +63,7 @@ public class PlayerPrefsExtend
                 case "Int64":
                 case "Int":
                 case "uInt":
-                    // GetInt returns an int, so SetValue on an Int64 field throws
-                    // ArgumentException.
-                    fieldInfo[i].SetValue(t, PlayerPrefs.GetInt(fieldname));
+                    fieldInfo[i].SetValue(t, System.Convert.ChangeType(PlayerPrefs.GetInt(fieldname), fieldInfo[i].FieldType));
                     break;
                 case "Single":
                 case "Float":

@@ -106,4 +106,24 @@ public class DataTests : Play
 		PlayerPrefsX.SetIntArray("one", 1);
 		Assert.Equal(new[] { 1 }, PlayerPrefsX.GetIntArray("one", 7, 3));
 	}
+
+	public class Saved
+	{
+		public string m_strName;
+		public int m_dwCount;
+		public long m_lTotal;
+		public float m_fRate;
+	}
+
+	[Fact]
+	public void J18_AnObjectsFieldsAreSavedUnderNameDotFieldAndReadBack()
+	{
+		PlayerPrefsExtend.Save("player", new Saved { m_strName = "ann", m_dwCount = -4, m_lTotal = 1234567, m_fRate = 0.25f });
+		Assert.Equal(1234567, PlayerPrefs.GetInt("player.m_lTotal"));
+		Saved back = PlayerPrefsExtend.GetValue<Saved>("player");
+		Assert.Equal("ann", back.m_strName);
+		Assert.Equal(-4, back.m_dwCount);
+		Assert.Equal(1234567L, back.m_lTotal);
+		Assert.Equal(0.25f, back.m_fRate);
+	}
 }
