@@ -2,6 +2,7 @@
 // their fields, and the prefabs are made once. The art is blank placeholders: digit meshes named
 // "0" to "9", named materials, silent clips with a length.
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 namespace Example
 {
@@ -16,13 +17,13 @@ namespace Example
 
 		public static void Register()
 		{
-			Engine.RegisterScene(Start, BuildStart);
-			Engine.RegisterScene(Show, BuildShow);
-			Engine.RegisterScene("scenes_beginner", BuildGame);
-			Engine.RegisterScene("scenes_advanced", BuildGame);
-			Engine.RegisterScene("scenes_master", BuildGame);
-			Engine.RegisterScene(Prototype, BuildPrototype);
-			Engine.RegisterScene(TestScene, BuildTest);
+			SceneManager.RegisterScene(Start, BuildStart);
+			SceneManager.RegisterScene(Show, BuildShow);
+			SceneManager.RegisterScene("scenes_beginner", BuildGame);
+			SceneManager.RegisterScene("scenes_advanced", BuildGame);
+			SceneManager.RegisterScene("scenes_master", BuildGame);
+			SceneManager.RegisterScene(Prototype, BuildPrototype);
+			SceneManager.RegisterScene(TestScene, BuildTest);
 			Engine.Build(BuildPrefabs);
 		}
 

@@ -79,7 +79,6 @@ namespace UnityEngine
 
 	public enum PlayMode
 	{
-		StopSameLayer,
 		StopAll
 	}
 
@@ -167,8 +166,6 @@ namespace UnityEngine
 		{
 			switch (layerName)
 			{
-				case "Default":
-					return 0;
 				case "UI":
 					return 5;
 				case "Level":
@@ -259,7 +256,6 @@ namespace UnityEngine
 	public enum NetworkReachability
 	{
 		NotReachable,
-		ReachableViaCarrierDataNetwork,
 		ReachableViaLocalAreaNetwork
 	}
 

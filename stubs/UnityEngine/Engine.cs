@@ -79,7 +79,7 @@ namespace UnityEngine
 			}
 		}
 
-		public static void RegisterScene(string name, Action build)
+		internal static void RegisterScene(string name, Action build)
 		{
 			s_scenes[name] = build;
 		}
@@ -528,6 +528,14 @@ namespace UnityEngine.SceneManagement
 {
 	public static class SceneManager
 	{
+		/// <summary>
+		/// The host registers what a scene file would hold: build makes the scene's objects.
+		/// </summary>
+		public static void RegisterScene(string sceneName, System.Action build)
+		{
+			Engine.RegisterScene(sceneName, build);
+		}
+
 		/// <summary>
 		/// The switch happens at the end of the frame.
 		/// </summary>

@@ -129,16 +129,12 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>
+		/// Destroys a GameObject with its children.
+		/// </summary>
 		public static void Destroy(Object obj)
 		{
-			GameObject go = obj as GameObject;
-			if ((object)go == null)
-			{
-				Component component = (Component)obj;
-				component.m_destroyed = true;
-				component.gameObject.m_components.Remove(component);
-				return;
-			}
+			GameObject go = (GameObject)obj;
 			go.m_destroyed = true;
 			Engine.s_objects.Remove(go);
 			foreach (Transform child in go.transform.m_children.ToArray())
