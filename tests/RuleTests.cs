@@ -204,10 +204,10 @@ public class RuleTests : Play
 		Assert.True(Printed("[analytics] tracking starts, channel GearVR"));
 		Assert.Null(Find<TipsSingle>());
 		Run("back");
-		Assert.Equal(1, Engine.Lines.Count(l => l == "[headset] confirm quit?"));
+		Assert.Equal(1, CountPrinted("[headset] confirm quit?"));
 		Run("hold");
-		Assert.Equal(1, Engine.Lines.Count(l => l == "[headset] global menu opens"));
-		Assert.Equal(1, Engine.Lines.Count(l => l == "[headset] confirm quit?"));
+		Assert.Equal(1, CountPrinted("[headset] global menu opens"));
+		Assert.Equal(1, CountPrinted("[headset] confirm quit?"));
 		Run("space");
 		Assert.Equal(Scenes.Show, Engine.SceneName);
 		Open(Scenes.Start);

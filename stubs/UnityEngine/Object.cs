@@ -52,7 +52,7 @@ namespace UnityEngine
 			GameObject copy = CopyTree(source, null, map);
 			foreach (Object o in map.Values)
 			{
-				if (o is Component)
+				if (o is Component && !(o is Transform))
 				{
 					Relink((Component)o, map);
 				}
