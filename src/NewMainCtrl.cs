@@ -20,7 +20,7 @@ public class NewMainCtrl : MonoBehaviour {
     /// <summary>
     /// the current gate number
     /// </summary>
-    public int m_dwCurrGate = 0;
+    public int m_dwCurrGate = 1;
 
     /// <summary>
     /// the current level

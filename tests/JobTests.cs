@@ -138,7 +138,7 @@ public class JobTests : Play
 		Assert.True(game.m_arrbShowCubes[2, 12]);
 		MainUICtrl ui = game.m_CMainUICtrl;
 		Assert.Equal("005", Screen.Digits(ui.m_mfLevel));
-		Assert.Equal("0/5", ui.m_mfGateNum.mesh.name + "/" + ui.m_mfGateMaxNum.mesh.name);
+		Assert.Equal("1/5", ui.m_mfGateNum.mesh.name + "/" + ui.m_mfGateMaxNum.mesh.name);
 		Assert.Equal("005", Screen.Digits(ui.m_mfCubeNum));
 		Assert.False(ui.m_objTime.activeSelf);
 		Assert.False(ui.m_objTurn.activeSelf);
@@ -166,7 +166,7 @@ public class JobTests : Play
 		Send(game, true);
 		Assert.True(Printed("[audio] Success"));
 		Assert.True(Printed("[effect] success effect"));
-		Assert.Equal(1, game.m_dwCurrGate);
+		Assert.Equal(2, game.m_dwCurrGate);
 		Assert.Equal(4, game.m_dwCurrCubeNumber);
 		Assert.Equal(0f, GameObject.Find("CubeParent").transform.position.z);
 		Send(game, false);
@@ -201,7 +201,7 @@ public class JobTests : Play
 		Host.Seconds(3);
 		Assert.Equal("57", Screen.Digits(game.m_CMainUICtrl.m_mfCountdown));
 		Send(game, true);
-		Assert.Equal(1, game.m_dwCurrGate);
+		Assert.Equal(2, game.m_dwCurrGate);
 		Assert.InRange(game.m_dwCountDown, 58, 60);
 	}
 

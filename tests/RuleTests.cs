@@ -163,7 +163,7 @@ public class RuleTests : Play
 	public void ALevelUpSavesTheUnlockThatTheMenuThenShows()
 	{
 		NewMainCtrl game = OpenGame(m_eGameMode.m_eBeginnerMode, 1);
-		for (int pass = 0; pass < 4; pass++)
+		for (int pass = 0; pass < 3; pass++)
 		{
 			Send(game, true);
 		}
