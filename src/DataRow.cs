@@ -53,7 +53,7 @@ public class DataRow : List<string>
 
 	public float Pull(float t)
 	{
-		return float.Parse(Pull());
+		return float.Parse(Pull(), System.Globalization.CultureInfo.InvariantCulture);
 	}
 
 	public Enum Pull(Enum t)

@@ -7,10 +7,11 @@ public class DataTable : List<DataRow>
 		string[] array = data.Split('\n');
 		for (int i = 0; i < array.Length; i++)
 		{
-			// Lines starting with "//" are comments. Trim also drops a trailing '\r'.
-			if (!array[i].StartsWith("//") && !string.IsNullOrEmpty(array[i]))
+			// Lines starting with "//" are comments. Trim first drops a trailing '\r' and any indent.
+			string line = array[i].Trim();
+			if (!line.StartsWith("//") && !string.IsNullOrEmpty(line))
 			{
-				Add(new DataRow(array[i].Trim()));
+				Add(new DataRow(line));
 			}
 		}
 	}

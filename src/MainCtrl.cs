@@ -429,8 +429,7 @@ public class MainCtrl : MonoBehaviour
     }
 
     /// <summary>
-    /// ToLeft and ToUp do the same remap: depth is mirrored and the column within each row is
-    /// mirrored.
+    /// ToLeft undoes ToRight and ToUp undoes ToDown, each a quarter turn of the grid.
     /// </summary>
     public bool[,] ToLeft(bool[,] m_bArrCubeJuzzle)
     {
@@ -443,10 +442,10 @@ public class MainCtrl : MonoBehaviour
             {
                 if (m_bArrCubeJuzzle[i, j])
                 {
-                    int x = m_NumberCubeJuzzle - 1 - i;
-                    // Keeps the row block j/N*N and mirrors the column, e.g. N=5, j=7 (row 1, col
-                    // 2) stays 7, and j=5 becomes 9.
-                    int y = j / m_NumberCubeJuzzle * m_NumberCubeJuzzle + m_NumberCubeJuzzle - 1 - j % m_NumberCubeJuzzle;
+                    // The new depth is the mirrored old column; the new column is the old depth,
+                    // and the row is kept.
+                    int x = m_NumberCubeJuzzle - 1 - j % m_NumberCubeJuzzle;
+                    int y = j / m_NumberCubeJuzzle * m_NumberCubeJuzzle + i;
                     m_bArrTemp[x, y] = true;
                 }
             }
@@ -487,8 +486,8 @@ public class MainCtrl : MonoBehaviour
             {
                 if (m_bArrCubeJuzzle[i, j])
                 {
-                    int x = m_NumberCubeJuzzle - 1 - i;
-                    int y = j / m_NumberCubeJuzzle * m_NumberCubeJuzzle + m_NumberCubeJuzzle - 1 - j % m_NumberCubeJuzzle;
+                    int x = m_NumberCubeJuzzle - 1 - j / m_NumberCubeJuzzle;
+                    int y = i % m_NumberCubeJuzzle * m_NumberCubeJuzzle + j % m_NumberCubeJuzzle;
                     m_bArrTemp[x, y] = true;
                 }
             }

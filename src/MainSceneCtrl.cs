@@ -143,13 +143,14 @@ public class MainSceneCtrl : MonoBehaviour
 			OnSelect ();
 		}
 		else if (Input.GetButtonDown("Cancel")) {
-			// Holding Cancel 0.75 s or longer opens the global menu on every frame it stays held;
-			// a shorter press asks to quit on release.
+			// Holding Cancel 0.75 s or longer opens the global menu once; a shorter press asks to
+			// quit on release.
 			m_dwBackTime = Time.time;
 			isBack = true;
 		}else if (Input.GetButton("Cancel") && isBack) {
 			if (Time.time - m_dwBackTime >= 0.75f) {
 				OVRManager.PlatformUIGlobalMenu ();
+				isBack = false;
 			}
 		}else if (Input.GetButtonUp("Cancel") && isBack) {
 			isBack = false;

@@ -77,6 +77,7 @@ public class MusicContrl : MonoBehaviour {
 
      // The end of a track is found by summing frame time up to this length.
      ClipTime = clips[bgnum].length;  //代表时间
+     PlayTime = 0;
       
      BegainTime = true;               //开始记录时间
       

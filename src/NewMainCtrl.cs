@@ -88,6 +88,11 @@ public class NewMainCtrl : MonoBehaviour {
     private bool isMove = false;
 
     /// <summary>
+    /// whether a turn is running
+    /// </summary>
+    private bool isRot = false;
+
+    /// <summary>
     /// return time count
     /// </summary>
     private float m_dwBackTime=0;
@@ -259,9 +264,9 @@ public class NewMainCtrl : MonoBehaviour {
 					StartCoroutine (MoveCube ());
 				} else if (hit.collider.name == "btn_display and hide") {
 					AudioContrl.GetInstance().PlayAudio("Click");
-                        // Hiding is refused during a move. Rotation is allowed only while the
-                        // cluster is visible.
-                        if (!isMove)
+                        // Hiding is refused during a move or a turn. Rotation is allowed only while
+                        // the cluster is visible.
+                        if (!isMove && !isRot)
                         {
                             m_objCubeParent.SetActive(!m_objCubeParent.activeSelf);
                             isCanRot = m_objCubeParent.activeSelf;
@@ -278,6 +283,7 @@ public class NewMainCtrl : MonoBehaviour {
 			if (Time.time - m_dwBackTime > 0.75f) {
             //如果返回键一直处于按下状态 调出三星系统菜单 安卓头戴
             OVRManager.PlatformUIGlobalMenu();
+            isBack = false;
 			}
 		} else if (Input.GetButtonUp ("Cancel") && isBack) {
 			isBack = false;
@@ -298,6 +304,12 @@ public class NewMainCtrl : MonoBehaviour {
             CancelInvoke("CountDown");
         }
         isMove = true;
+        // A turn still running when the time runs out is let finish, so the cluster is judged and
+        // sent as it then stands.
+        while (isRot)
+        {
+            yield return new WaitForEndOfFrame();
+        }
 
         // Both flags stay set until the whole move finishes; a failure never clears them, because
         // the scene is left.
@@ -451,8 +463,8 @@ public class NewMainCtrl : MonoBehaviour {
     {
         m_dwCountDown--;
 		m_CMainUICtrl.SetCountDown(m_dwCountDown);
-        // When time runs out the cluster is forced visible and sent at the wall with its current
-        // pass result.
+        // When time runs out the cluster is forced visible and sent at the wall as it stands once
+        // any running turn has ended.
         if (m_dwCountDown == 0)
         {
             m_objCubeParent.SetActive(true);
@@ -469,6 +481,7 @@ public class NewMainCtrl : MonoBehaviour {
         // The grid is updated only after the animation, so the pass result always matches the
         // settled pose.
         isCanRot = false;
+        isRot = true;
 
         Quaternion temp = m_objCubeParent.transform.rotation;
         AudioContrl.GetInstance().PlayAudio("Roll1");
@@ -491,11 +504,13 @@ public class NewMainCtrl : MonoBehaviour {
 		m_bCanPass = IsCanPass ();
         SetTurn();
         isCanRot = true;
+        isRot = false;
     }
    
 	private IEnumerator OnRight()
     {
         isCanRot = false;
+        isRot = true;
         Quaternion temp = m_objCubeParent.transform.rotation;
         AudioContrl.GetInstance().PlayAudio("Roll1");
         float i = 0;
@@ -510,11 +525,13 @@ public class NewMainCtrl : MonoBehaviour {
         SetTurn();
 		m_bCanPass = IsCanPass();
         isCanRot = true;
+        isRot = false;
     }
     
 	private IEnumerator OnUp()
     {
         isCanRot = false;
+        isRot = true;
         Quaternion temp = m_objCubeParent.transform.rotation;
         AudioContrl.GetInstance().PlayAudio("Roll1");
         float i = 0;
@@ -529,11 +546,13 @@ public class NewMainCtrl : MonoBehaviour {
         SetTurn();
 		m_bCanPass = IsCanPass ();
         isCanRot = true;
+        isRot = false;
     }
 
     private IEnumerator OnDown()
     {
         isCanRot = false;
+        isRot = true;
         Quaternion temp = m_objCubeParent.transform.rotation;
         AudioContrl.GetInstance().PlayAudio("Roll1");
         float i = 0;
@@ -549,6 +568,7 @@ public class NewMainCtrl : MonoBehaviour {
 		m_bCanPass = IsCanPass();
         SetTurn();
         isCanRot = true;
+        isRot = false;
     }
 
 	#endregion

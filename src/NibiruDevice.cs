@@ -15,7 +15,7 @@ public class NibiruDevice : MonoBehaviour {
 	/// plugin's key-state array.
 	/// </summary>
 	public int L1=1, L2=1, SELECT=1, ST=1, UP=1, DOWN=1, LEFT=1, RIGHT=1, A=1, B=1, X=1, Y=1,  R=1,  MENU=1,R1=1,R2=1,R3=1;
-	public float leftStickX=1 ,leftStickY=1,rightStickX=1,rightStickY=1;
+	public float leftStickX=0 ,leftStickY=0,rightStickX=0,rightStickY=0;
 	public int GestureCode = 255;
 	public int poorSignal = 200;
 	public string datatest = string.Empty;

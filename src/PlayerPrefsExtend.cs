@@ -22,8 +22,8 @@ public class PlayerPrefsExtend
             {
 
                 case "String":
-                    // A null string field throws NullReferenceException on ToString.
-                    PlayerPrefs.SetString(fieldname,fieldInfo[i].GetValue(o).ToString());
+                    // A null string field is saved as an empty string.
+                    PlayerPrefs.SetString(fieldname,System.Convert.ToString(fieldInfo[i].GetValue(o)));
                     break;
                 case "Int32":
                 case "Int64":

@@ -51,16 +51,17 @@ public class StartControl : MonoBehaviour
 				isBack = true;
 			}else if(Input.GetButton("Cancel") && isBack)
 			{                      
-				// This fires on every frame while held past 0.75 s, not once.
+				// This fires once when held past 0.75 s.
 				if(Time.time - m_dwBackTime >= 0.75f)
 				{
 					OVRManager.PlatformUIGlobalMenu();
+					isBack = false;
 				}
 			}else if(Input.GetButtonUp("Cancel") && isBack)
 			{
 				isBack = false;
-				// Only a short press gets here with an effect; a long press already opened the
-				// menu.
+				// Only a short press gets here; a long press already opened the menu and cleared
+				// isBack.
 				if(Time.time - m_dwBackTime < 0.75f)
 				{
 					OVRManager.PlatformUIConfirmQuit();

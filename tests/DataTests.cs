@@ -19,7 +19,7 @@ public class DataTests : Play
 	[Fact]
 	public void DataTableSkipsCommentAndBlankLinesAndTrimsEachRow()
 	{
-		DataTable table = new DataTable("//Level\tWidth\r\n1\t3\r\n\n//note\n2\t4\n");
+		DataTable table = new DataTable("//Level\tWidth\r\n1\t3\r\n\n//note\n\r\n  //indented\r\n2\t4\n");
 		Assert.Equal(2, table.Count);
 		Assert.Equal(new[] { "1", "3" }, table[0]);
 		Assert.Equal(new[] { "2", "4" }, table[1]);
@@ -39,6 +39,19 @@ public class DataTests : Play
 		Assert.Equal(eTipsType.Error, row.Pull((System.Enum)eTipsType.None));
 		Assert.Equal("word", row.Pull());
 		Assert.Throws<System.ArgumentOutOfRangeException>(() => row.Pull());
+		System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+		System.Globalization.CultureInfo comma = (System.Globalization.CultureInfo)System.Globalization.CultureInfo.InvariantCulture.Clone();
+		comma.NumberFormat.NumberDecimalSeparator = ",";
+		comma.NumberFormat.NumberGroupSeparator = ".";
+		System.Globalization.CultureInfo.CurrentCulture = comma;
+		try
+		{
+			Assert.Equal(1.5f, new DataRow("1.5").Pull(0f));
+		}
+		finally
+		{
+			System.Globalization.CultureInfo.CurrentCulture = culture;
+		}
 	}
 
 	[Fact]
@@ -125,5 +138,8 @@ public class DataTests : Play
 		Assert.Equal(-4, back.m_dwCount);
 		Assert.Equal(1234567L, back.m_lTotal);
 		Assert.Equal(0.25f, back.m_fRate);
+		PlayerPrefsExtend.Save("blank", new Saved { m_dwCount = 2 });
+		Assert.Equal("", PlayerPrefsExtend.GetValue<Saved>("blank").m_strName);
+		Assert.Equal(2, PlayerPrefs.GetInt("blank.m_dwCount"));
 	}
 }

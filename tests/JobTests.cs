@@ -203,6 +203,21 @@ public class JobTests : Play
 		Send(game, true);
 		Assert.Equal(2, game.m_dwCurrGate);
 		Assert.InRange(game.m_dwCountDown, 58, 60);
+		// Time runs out during the turn that changes whether the cluster fits: it is judged as
+		// the turn leaves it.
+		bool fit = Turns(game, true).Length > 0;
+		string[] turns = Turns(game, fit);
+		Run(turns.Take(turns.Length - 1).ToArray());
+		while (game.m_dwCountDown > 1)
+		{
+			Host.Frames(1);
+		}
+		int successes = CountPrinted("[audio] Success");
+		Host.Frames(55);
+		Run(turns.Last(), "wait 3");
+		Assert.Equal(fit, CountPrinted("[audio] Success") > successes);
+		Assert.Equal(!fit, Printed("[audio] Failed"));
+		Assert.Equal(fit ? "scenes_advanced" : "scenes_show", Engine.SceneName);
 	}
 
 	[Fact]
@@ -308,6 +323,11 @@ public class JobTests : Play
 		Assert.Equal(3f, GameObject.Find("Main Camera").transform.position.x, 3);
 		Run("stick off");
 		Assert.Equal(0f, GameObject.Find("Main Camera").transform.position.x, 3);
+		MainCtrl ctrl = Find<MainCtrl>();
+		bool[,] cell = new bool[5, 25];
+		cell[0, 7] = true;
+		Assert.Equal(cell, ctrl.ToLeft(ctrl.ToRight(cell)));
+		Assert.Equal(cell, ctrl.ToUp(ctrl.ToDown(cell)));
 	}
 
 	/// <summary>
