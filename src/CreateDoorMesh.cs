@@ -92,23 +92,22 @@ public class CreateDoorMesh : MonoBehaviour
 	{
 		m_listVertices.Clear();
 		m_listTriangles.Clear();
-		bool[,] arrbShowCubes = new bool[m_CNewMainCtrl.m_arrbShowCubes.GetLength(0), m_CNewMainCtrl.m_arrbShowCubes.GetLength(1)];
-		arrbShowCubes = m_CNewMainCtrl.m_arrbShowCubes;
+		bool[,] arrbShowCubes = m_CNewMainCtrl.m_arrbShowCubes;
 		m_arrDoorInit = new bool[m_CNewMainCtrl.m_NumberCubeJuzzle * m_CNewMainCtrl.m_NumberCubeJuzzle];
 		m_arrDoor = new bool[m_CNewMainCtrl.m_NumberCubeJuzzle * m_CNewMainCtrl.m_NumberCubeJuzzle];
 		// An index of dimension 1 is true when any entry along dimension 0 is set. The result is
 		// read below as a row-major N×N face.
 		for (int i = 0; i < m_CNewMainCtrl.m_arrbShowCubes.GetLength(1); i++)
 		{
-			bool flag = false;
+			bool isOpen = false;
 			for (int j = 0; j < m_CNewMainCtrl.m_arrbShowCubes.GetLength(0); j++)
 			{
 				if (m_CNewMainCtrl.m_arrbShowCubes[j, i])
 				{
-					flag = true;
+					isOpen = true;
 				}
 			}
-			m_arrDoorInit[i] = flag;
+			m_arrDoorInit[i] = isOpen;
 		}
 		// Tries up to 20 random shifts and stops at the first whose projection differs from the
 		// unshifted one. If none differs, the last shifted projection is used.
@@ -158,16 +157,16 @@ public class CreateDoorMesh : MonoBehaviour
 			m_arrDoor = new bool[m_CNewMainCtrl.m_NumberCubeJuzzle * m_CNewMainCtrl.m_NumberCubeJuzzle];
 			for (int l = 0; l < arrbShowCubes.GetLength(1); l++)
 			{
-				bool flag2 = false;
+				bool isOpen = false;
 				for (int m = 0; m < arrbShowCubes.GetLength(0); m++)
 				{
 					if (arrbShowCubes[m, l])
 					{
-						flag2 = true;
+						isOpen = true;
 						break;
 					}
 				}
-				m_arrDoor[l] = flag2;
+				m_arrDoor[l] = isOpen;
 			}
 			if (!CompareDoor(m_arrDoorInit, m_arrDoor))
 			{
@@ -178,46 +177,46 @@ public class CreateDoorMesh : MonoBehaviour
 		int numberCubeJuzzle = m_CNewMainCtrl.m_NumberCubeJuzzle;
 		// Cell centres for N=4 are x = 1.5, 0.5, -0.5, -1.5 for columns 0 to 3; for N=3 they are
 		// 1, 0, -1. Column 0 sits at +x and row 0 at +y.
-		float num = ((numberCubeJuzzle % 2 == 0) ? 0.5f : 0f);
+		float halfCell = (numberCubeJuzzle % 2 == 0) ? 0.5f : 0f;
 		// Bounding box of the open cells' edges. With no open cell, these sentinel values are used
 		// as they are.
-		float a = float.MaxValue;
-		float b = float.MinValue;
-		float a2 = float.MaxValue;
-		float b2 = float.MinValue;
+		float minX = float.MaxValue;
+		float maxX = float.MinValue;
+		float minY = float.MaxValue;
+		float maxY = float.MinValue;
 		for (int n = 0; n < m_arrDoor.Length; n++)
 		{
 			if (m_arrDoor[n])
 			{
-				Vector3 vector = new Vector3((float)(numberCubeJuzzle / 2) - (float)(n % numberCubeJuzzle) - num, (float)(numberCubeJuzzle / 2) - (float)(n / numberCubeJuzzle) - num);
-				Vector3 vector2 = vector + new Vector3(-0.5f, 0.5f);
-				Vector3 vector3 = vector + new Vector3(0.5f, -0.5f);
-				a = Mathf.Min(a, vector2.x);
-				b = Mathf.Max(b, vector3.x);
-				a2 = Mathf.Min(a2, vector3.y);
-				b2 = Mathf.Max(b2, vector2.y);
+				Vector3 centre = new Vector3(numberCubeJuzzle / 2 - n % numberCubeJuzzle - halfCell, numberCubeJuzzle / 2 - n / numberCubeJuzzle - halfCell);
+				Vector3 topLeft = centre + new Vector3(-0.5f, 0.5f);
+				Vector3 bottomRight = centre + new Vector3(0.5f, -0.5f);
+				minX = Mathf.Min(minX, topLeft.x);
+				maxX = Mathf.Max(maxX, bottomRight.x);
+				minY = Mathf.Min(minY, bottomRight.y);
+				maxY = Mathf.Max(maxY, topLeft.y);
 			}
 		}
 		// Top, right, bottom and left frame strips around the box. They stay inside the ±5 outline
 		// only while N is at most 10.
-		AddMeshData(m_v3LeftTop, m_v3RightTop, new Vector3(b, b2), new Vector3(a, b2));
-		AddMeshData(new Vector3(b, b2), m_v3RightTop, m_v3RightBottom, new Vector3(b, a2));
-		AddMeshData(new Vector3(a, a2), new Vector3(b, a2), m_v3RightBottom, m_v3LeftBottom);
-		AddMeshData(m_v3LeftTop, new Vector3(a, b2), new Vector3(a, a2), m_v3LeftBottom);
+		AddMeshData(m_v3LeftTop, m_v3RightTop, new Vector3(maxX, maxY), new Vector3(minX, maxY));
+		AddMeshData(new Vector3(maxX, maxY), m_v3RightTop, m_v3RightBottom, new Vector3(maxX, minY));
+		AddMeshData(new Vector3(minX, minY), new Vector3(maxX, minY), m_v3RightBottom, m_v3LeftBottom);
+		AddMeshData(m_v3LeftTop, new Vector3(minX, maxY), new Vector3(minX, minY), m_v3LeftBottom);
 		// Closed cells whose centres lie strictly inside the box are filled back in, so the hole
 		// matches the projection rather than its box.
-		for (int num2 = 0; num2 < m_arrDoor.Length; num2++)
+		for (int n = 0; n < m_arrDoor.Length; n++)
 		{
-			if (!m_arrDoor[num2])
+			if (!m_arrDoor[n])
 			{
-				Vector3 vector4 = new Vector3((float)(numberCubeJuzzle / 2) - (float)(num2 % numberCubeJuzzle) - num, (float)(numberCubeJuzzle / 2) - (float)(num2 / numberCubeJuzzle) - num);
-				if (vector4.x < b && a < vector4.x && vector4.y < b2 && a2 < vector4.y)
+				Vector3 centre = new Vector3(numberCubeJuzzle / 2 - n % numberCubeJuzzle - halfCell, numberCubeJuzzle / 2 - n / numberCubeJuzzle - halfCell);
+				if (centre.x < maxX && minX < centre.x && centre.y < maxY && minY < centre.y)
 				{
-					Vector3 vector5 = vector4 + new Vector3(-0.5f, 0.5f);
-					Vector3 vector6 = vector4 + new Vector3(0.5f, 0.5f);
-					Vector3 vector7 = vector4 + new Vector3(0.5f, -0.5f);
-					Vector3 vector8 = vector4 + new Vector3(-0.5f, -0.5f);
-					AddMeshData(vector5, vector6, vector7, vector8);
+					Vector3 topLeft = centre + new Vector3(-0.5f, 0.5f);
+					Vector3 topRight = centre + new Vector3(0.5f, 0.5f);
+					Vector3 bottomRight = centre + new Vector3(0.5f, -0.5f);
+					Vector3 bottomLeft = centre + new Vector3(-0.5f, -0.5f);
+					AddMeshData(topLeft, topRight, bottomRight, bottomLeft);
 				}
 			}
 		}
