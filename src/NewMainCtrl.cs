@@ -109,7 +109,7 @@ public class NewMainCtrl : MonoBehaviour {
 	/// the count down
 	/// </summary>
 	[HideInInspector]
-	public int m_dwCountDown=60;
+	public int m_dwCountDown=GameData.COUNTDOWN_TIME;
 
     /// <summary>
     /// set return start
@@ -121,8 +121,6 @@ public class NewMainCtrl : MonoBehaviour {
 	private bool m_bCanPass = false; 
 
     private bool isSTUp = true;
-
-    #region finished
 
     /// <summary>
     /// start
@@ -223,12 +221,12 @@ public class NewMainCtrl : MonoBehaviour {
 			// For an even N the cells sit half a unit off the integer grid, so the cluster stays
 			// centred on its parent. For N = 4 the x positions run 1.5, 0.5, -0.5, -1.5. For N = 5
 			// they run 2 to -2.
-			float shang =m_NumberCubeJuzzle%2==0?0.5f:0;
+			float halfCell =m_NumberCubeJuzzle%2==0?0.5f:0;
 
             //Set the position of the cube.
-			obj.transform.position = new Vector3(m_NumberCubeJuzzle / 2 - cubePos.m_dwJ % m_NumberCubeJuzzle-shang, m_NumberCubeJuzzle / 2 - cubePos.m_dwJ / m_NumberCubeJuzzle-shang, m_NumberCubeJuzzle / 2 -cubePos.m_dwI%m_NumberCubeJuzzle-shang);
+			obj.transform.position = new Vector3(m_NumberCubeJuzzle / 2 - cubePos.m_dwJ % m_NumberCubeJuzzle-halfCell, m_NumberCubeJuzzle / 2 - cubePos.m_dwJ / m_NumberCubeJuzzle-halfCell, m_NumberCubeJuzzle / 2 -cubePos.m_dwI%m_NumberCubeJuzzle-halfCell);
 
-			obj.transform.localRotation = new Quaternion(0,0,0,1);
+			obj.transform.localRotation = Quaternion.identity;
 
             //let the point is true
             m_arrbShowCubes[cubePos.m_dwI, cubePos.m_dwJ] = true;
@@ -341,7 +339,7 @@ public class NewMainCtrl : MonoBehaviour {
                             // count is capped at 999999 so it never borrows from the cube part.
                             // The master grid of 9 gives at most 729 cubes, so the score stays
                             // within int range.
-                            int score = (int)m_dwCurrCubeNumber * 1000000 + 999999 - Mathf.Min((int)m_dwTurnNumber, 999999);
+                            int score = m_dwCurrCubeNumber * 1000000 + 999999 - Mathf.Min(m_dwTurnNumber, 999999);
                             // The turn count goes along as text in the entry's extra data.
                             Oculus.Platform.Leaderboards.WriteEntry("HighScore", score, System.Text.Encoding.Default.GetBytes(m_dwTurnNumber.ToString()), false)
 				.OnComplete(delegate(Oculus.Platform.Message<bool> msg) {
@@ -370,7 +368,7 @@ public class NewMainCtrl : MonoBehaviour {
 			m_objCubeParent.transform.position = new Vector3 (0, 0, 19);
 			while(m_objCubeParent.transform.position.z>0) {
 	            yield return new WaitForEndOfFrame();
-				m_objCubeParent.transform.position = Vector3.MoveTowards(m_objCubeParent.transform.position,new Vector3(0,0,0),Time.deltaTime*10);
+				m_objCubeParent.transform.position = Vector3.MoveTowards(m_objCubeParent.transform.position,Vector3.zero,Time.deltaTime*10);
 			}
 		    //add the new cube
 			if (m_bCanPass) {
@@ -450,7 +448,7 @@ public class NewMainCtrl : MonoBehaviour {
         // Cancelled first so repeated calls never stack several timers.
         CancelInvoke("CountDown");
 
-		m_dwCountDown = 60;
+		m_dwCountDown = GameData.COUNTDOWN_TIME;
 
         // First tick after 1 s, then once per second.
         InvokeRepeating("CountDown", 1, 1);
@@ -570,8 +568,6 @@ public class NewMainCtrl : MonoBehaviour {
         isCanRot = true;
         isRot = false;
     }
-
-	#endregion
 
     /// <summary>
     /// set the turn

@@ -9,7 +9,7 @@ public class NibiruDevice : MonoBehaviour {
 	public int Blink = 0;
 	public int attention = 0;
 	public int mediation = 0;
-	public  Quaternion q = new Quaternion(0,0,0,1);
+	public  Quaternion q = Quaternion.identity;
 	/// <summary>
 	/// Buttons start at 1 before the first Update; the values are copied unchanged from the
 	/// plugin's key-state array.
