@@ -24,10 +24,6 @@ public class GameData
 
 	public static List<RankingProperty> list = new List<RankingProperty>();
 
-	public GameData()
-	{
-	}
-
 	/// <summary>
 	/// Returns null when nothing is stored. The three arrays are parallel and read by the same
 	/// index, so they must be the same length. The static list is not filled here.
@@ -37,12 +33,12 @@ public class GameData
 		if (PlayerPrefs.HasKey("Puzzle_Name"))
 		{
 			List<RankingProperty> list = new List<RankingProperty>();
-			string[] stringArray = PlayerPrefsX.GetStringArray("Puzzle_Name");
-			int[] intArray = PlayerPrefsX.GetIntArray("Puzzle_Cube");
-			int[] intArray2 = PlayerPrefsX.GetIntArray("Puzzle_Ture");
-			for (int i = 0; i < stringArray.Length; i++)
+			string[] names = PlayerPrefsX.GetStringArray("Puzzle_Name");
+			int[] cubes = PlayerPrefsX.GetIntArray("Puzzle_Cube");
+			int[] turns = PlayerPrefsX.GetIntArray("Puzzle_Ture");
+			for (int i = 0; i < names.Length; i++)
 			{
-				RankingProperty item = new RankingProperty(stringArray[i], intArray[i], intArray2[i]);
+				RankingProperty item = new RankingProperty(names[i], cubes[i], turns[i]);
 				list.Add(item);
 			}
 			return list;
@@ -55,18 +51,18 @@ public class GameData
 	/// </summary>
 	public static void SaveRanking(List<RankingProperty> list)
 	{
-		string[] array = new string[list.Count];
-		int[] array2 = new int[list.Count];
-		int[] array3 = new int[list.Count];
+		string[] names = new string[list.Count];
+		int[] cubes = new int[list.Count];
+		int[] turns = new int[list.Count];
 		for (int i = 0; i < list.Count; i++)
 		{
-			array[i] = list[i].m_strName;
-			array2[i] = list[i].m_dwCube;
-			array3[i] = list[i].m_dwTure;
+			names[i] = list[i].m_strName;
+			cubes[i] = list[i].m_dwCube;
+			turns[i] = list[i].m_dwTure;
 		}
-		PlayerPrefsX.SetStringArray("Puzzle_Name", array);
-		PlayerPrefsX.SetIntArray("Puzzle_Cube", array2);
-		PlayerPrefsX.SetIntArray("Puzzle_Ture", array3);
+		PlayerPrefsX.SetStringArray("Puzzle_Name", names);
+		PlayerPrefsX.SetIntArray("Puzzle_Cube", cubes);
+		PlayerPrefsX.SetIntArray("Puzzle_Ture", turns);
 	}
 
 	/// <summary>
