@@ -33,7 +33,7 @@ public class TipsMessager
     /// Makes a red, yellow or white TextMesh 2 units in front of the camera rig; TipsSingle then
     /// handles its fade.
     /// </summary>
-    public void Show(string tipsContent, eTipsType tipsType, eTipsDestroy eTipsDestroy = global::eTipsDestroy.Destory)
+    public void Show(string tipsContent, eTipsType tipsType, eTipsDestroy tipsDestroy = eTipsDestroy.Destory)
     {
         GameObject go = new GameObject("Tips");
         TextMesh tm = go.AddComponent<TextMesh>();
@@ -63,6 +63,6 @@ public class TipsMessager
         tm.text = tipsContent;
         // Added after the colour and position are set, because TipsSingle reads both in Awake.
         TipsSingle ts = go.AddComponent<TipsSingle>();
-        ts.tipsDestroy = eTipsDestroy; 
+        ts.tipsDestroy = tipsDestroy; 
     }
 }

@@ -17,7 +17,7 @@ public class TipsSingle : MonoBehaviour
 	public eTipsDestroy tipsDestroy;
 	void Awake()
 	{
-		m_trsSelf = base.transform;
+		m_trsSelf = transform;
 		m_textMeshTips = m_trsSelf.GetComponent<TextMesh>();
 		m_v3InitPos = m_trsSelf.position;
 		m_v3EndPos = m_v3InitPos + new Vector3(0,0.7f,0);
@@ -42,7 +42,7 @@ public class TipsSingle : MonoBehaviour
 			// MoveTowards reaches exactly 0, so this comparison does end.
 			if (alpha == 0)
 			{
-				Destroy(base.gameObject);
+				Destroy(gameObject);
 			}
 		}
 	}
