@@ -41,10 +41,10 @@ public class CubeController
 	{
 		if (m_dwUseIndex >= m_listObjCube.Count)
 		{
-			GameObject gameObject = Object.Instantiate(m_objCubePrefabs);
-			m_listObjCube.Add(gameObject);
+			GameObject cube = Object.Instantiate(m_objCubePrefabs);
+			m_listObjCube.Add(cube);
 			m_dwUseIndex++;
-			return gameObject;
+			return cube;
 		}
 		GameObject result = m_listObjCube[m_dwUseIndex];
 		m_dwUseIndex++;

@@ -5,7 +5,7 @@ public class MusicContrl : MonoBehaviour {
     public AudioClip[] clips;
 
     public AudioSource audiosource;
-    private static MusicContrl musicchange;
+    private static MusicContrl musiccontrl;
 
     /// <summary>
     /// Index of the current in-game track, kept in 1 to 4 because clips[0] is the menu track.
@@ -20,21 +20,21 @@ public class MusicContrl : MonoBehaviour {
 
     public static MusicContrl GetInstance()
     {
-        if(musicchange==null)
+        if(musiccontrl==null)
         {
             GameObject musicobj=GameObject.Find("MusicContrl");
 
             if(musicobj!=null)
             {
-                musicchange=musicobj.GetComponent<MusicContrl>();
+                musiccontrl=musicobj.GetComponent<MusicContrl>();
             }
             else
             {
-                musicchange=Instantiate(Resources.Load<MusicContrl>("MusicContrl"));
-                musicchange.name="MusicContrl";
+                musiccontrl=Instantiate(Resources.Load<MusicContrl>("MusicContrl"));
+                musiccontrl.name="MusicContrl";
             }
         }
-        return musicchange;
+        return musiccontrl;
     }
 
 
