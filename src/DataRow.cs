@@ -5,8 +5,7 @@ public class DataRow : List<string>
 {
 	public DataRow(string data)
 	{
-		string[] collection = data.Split('\t');
-		AddRange(collection);
+		AddRange(data.Split('\t'));
 	}
 
 	/// <summary>
@@ -24,8 +23,7 @@ public class DataRow : List<string>
 	/// </summary>
 	public byte Pull(byte t)
 	{
-		string s = Pull();
-		return Convert.ToByte(s);
+		return Convert.ToByte(Pull());
 	}
 
 	public ushort Pull(ushort t)
