@@ -412,17 +412,17 @@ public class MainCtrl : MonoBehaviour
                 if (_bArrTempCubejuzzle[i, j])
                 {
                     
-                    GameObject cube = Instantiate(cubePrefab) as GameObject;
+                    GameObject cube = Instantiate(cubePrefab);
                     cube.name = "cube" + i + "_" + j;
                     //cube配置到cube容器上面
                     cube.transform.parent = objParent.transform;
 
-                     float temp = (m_NumberCubeJuzzle % 2 == 0) ? 0.5f : 0;
+                     float halfCell = (m_NumberCubeJuzzle % 2 == 0) ? 0.5f : 0;
 
                     cube.transform.localPosition = new Vector3((j % m_NumberCubeJuzzle)
-                        - m_NumberCubeJuzzle / 2 + temp, -((j / m_NumberCubeJuzzle)
-                        - m_NumberCubeJuzzle / 2 + temp), (i % m_NumberCubeJuzzle)
-                        - m_NumberCubeJuzzle / 2 + temp);
+                        - m_NumberCubeJuzzle / 2 + halfCell, -((j / m_NumberCubeJuzzle)
+                        - m_NumberCubeJuzzle / 2 + halfCell), (i % m_NumberCubeJuzzle)
+                        - m_NumberCubeJuzzle / 2 + halfCell);
                 }
             }
         }

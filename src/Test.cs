@@ -76,8 +76,8 @@ public class Test : MonoBehaviour
 					tempGo.transform.parent =  objParent.transform;
 					// Even sizes shift by half a cell so cubes centre on the origin; with N=3 the
 					// offsets are -1, 0, 1.
-					float num = m_NumberCubeJuzzle % 2 == 0 ? 0.5f:0;
-					tempGo.transform.localPosition = new Vector3(j % m_NumberCubeJuzzle-(m_NumberCubeJuzzle/2)+num,-(j/m_NumberCubeJuzzle-(m_NumberCubeJuzzle/2)+num),i% m_NumberCubeJuzzle-(m_NumberCubeJuzzle/2)+num);
+					float halfCell = m_NumberCubeJuzzle % 2 == 0 ? 0.5f:0;
+					tempGo.transform.localPosition = new Vector3(j % m_NumberCubeJuzzle-(m_NumberCubeJuzzle/2)+halfCell,-(j/m_NumberCubeJuzzle-(m_NumberCubeJuzzle/2)+halfCell),i% m_NumberCubeJuzzle-(m_NumberCubeJuzzle/2)+halfCell);
 				}
 			}
 		}
@@ -86,8 +86,8 @@ public class Test : MonoBehaviour
 
 	private void TestScript()
 	{
-		GameObject fontGo = new GameObject("1");
-		CreateCube(m_bArrCubeJuzzle,fontGo);
+		GameObject frontGo = new GameObject("1");
+		CreateCube(m_bArrCubeJuzzle,frontGo);
 		GameObject leftGo = new GameObject("Left");
 		for(int i=0;i< m_bArrCubeJuzzle.GetLength(0);i++)
 		{
@@ -118,7 +118,7 @@ public class Test : MonoBehaviour
 			}
 		}
 		CreateCube(m_bArrTemp1CubJuzzle,upGo);
-		GameObject rigGo = new GameObject("Rigth");
+		GameObject rightGo = new GameObject("Rigth");
 		for(int i=0;i< m_bArrCubeJuzzle.GetLength(0);i++)
 		{
 			for(int j = 0;j<m_bArrCubeJuzzle.GetLength(1);j++)
@@ -131,8 +131,8 @@ public class Test : MonoBehaviour
 				}
 			}
 		}
-		CreateCube(m_bArrTemp2CubJuzzle,rigGo);
-		GameObject houGo = new GameObject("hou");
+		CreateCube(m_bArrTemp2CubJuzzle,rightGo);
+		GameObject backGo = new GameObject("hou");
 		for(int i=0;i< m_bArrCubeJuzzle.GetLength(0);i++)
 		{
 			for(int j = 0;j<m_bArrCubeJuzzle.GetLength(1);j++)
@@ -145,7 +145,7 @@ public class Test : MonoBehaviour
 				}
 			}
 		}
-		CreateCube(m_bArrTemp3CubJuzzle,houGo);
+		CreateCube(m_bArrTemp3CubJuzzle,backGo);
 		GameObject downGo = new GameObject("Down");
 		for(int i=0;i< m_bArrCubeJuzzle.GetLength(0);i++)
 		{
